@@ -1,0 +1,87 @@
+using UnityEngine;
+
+public class endlessMusicManager : MonoBehaviour
+{
+
+		public static endlessMusicManager endlessmusicManager;
+		
+		public AudioClip[] AudioClipObj;							    //枪的声音
+
+		public GameObject[] shengyin;									//0背景音乐，1开镜音乐
+
+		public UIPlaySound[] uips;										//属于“UIPlaySound”脚本组件
+
+		void Start ()
+		{
+				endlessmusicManager = this;
+
+				shengyinkaiguan ();
+
+				qiangsheng ();
+		}
+
+		void Update ()
+		{
+				// The background music is muted only on game over and level switch; in every other
+				// state its volume is forced to 1, which overrides the 0 set by shengyinkaiguan.
+				if (endlessGameManager.endlessgameManager.endlessgameState == endlessGameState.gameOver || endlessGameManager.endlessgameManager.endlessgameState == endlessGameState.gameSwitchNextLevel) {
+						shengyin [0].GetComponent<AudioSource> ().volume = 0;
+				} else {
+						shengyin [0].GetComponent<AudioSource> ().volume = 1;
+				}
+		}
+
+		/// <summary>
+		/// 枪声.
+		/// </summary>
+		public void qiangsheng ()
+		{
+				// The gunId pref indexes AudioClipObj directly, so it must lie within the array.
+				shengyin [2].GetComponent<AudioSource> ().audio.clip = AudioClipObj [PlayerPrefs.GetInt ("gunId")];
+		}
+
+
+		/// <summary>
+		/// 音声开关
+		/// </summary>
+		public void shengyinkaiguan ()
+		{
+				// A sound pref of 0 means on and 1 means off; any other value leaves the volumes
+				// as they were.
+				if (PlayerPrefs.GetInt ("sound") == 0) {
+						for (int i = 0; i < uips.Length; i++) {
+								uips [i].volume = 0.7f;
+						}
+	
+						for (int i = 0; i < shengyin.Length; i++) {
+								shengyin [i].GetComponent<AudioSource> ().volume = 1;
+						}
+				} else if (PlayerPrefs.GetInt ("sound") == 1) {
+						for (int i = 0; i < uips.Length; i++) {
+								uips [i].volume = 0f;
+						}
+		
+						for (int i = 0; i < shengyin.Length; i++) {
+								shengyin [i].GetComponent<AudioSource> ().volume = 0;
+						}	
+				}
+		}
+
+		/// <summary>
+		/// 开镜的音乐.
+		/// </summary>
+		public void kaijing ()
+		{
+				shengyin [1].GetComponent<AudioSource> ().audio.Play ();
+		}
+
+		/// <summary>
+		/// 暂停按钮音乐.
+		/// </summary>
+		public void anniuzanting ()
+		{
+				shengyin [5].GetComponent<AudioSource> ().audio.Play ();
+		}
+
+
+}

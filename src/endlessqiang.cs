@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class endlessqiang : MonoBehaviour
+{
+		public GameObject[] weizhi;
+
+		void Start ()
+		{
+		
+		}
+		
+		void Update ()
+		{
+		
+		}
+
+		public void qiangguang ()
+		{
+				GameObject qiangguangObj = Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [0].transform.position, Quaternion.identity)as GameObject;
+		}
+
+		public void xiaobing ()
+		{
+				// Uses the muzzle flash prefab at the second position in weizhi.
+				GameObject xianobingObj = Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [1].transform.position, Quaternion.identity)as GameObject;
+
+		}
+	
+}
