@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum aiAttack { aiAttack1, aiAttack2 }
+
 public class aiBehaviour : MonoBehaviour
 {
     public aiAttack aiattack;

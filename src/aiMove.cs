@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum aimoveState { aimoveStateOne, aimoveStateTwo, aibossMoveStateOne }
+
 /// <summary>
 /// Waypoint-driven enemy: each frame moveState steps a small state machine held in
 /// aimoveStateOneAction, walking between moveCoord points and then looping guard poses. A value

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum cameraMoveState { cameraRotateOne, cameraRotateTwo, cameraMoveStateOne, cameraMoveStateTwo }
+
 public class cameraMove : MonoBehaviour {
 
 	/// <summary>
@@ -118,15 +120,15 @@ public class cameraMove : MonoBehaviour {
 	#region 恢复游戏节点
 	public void resetCutCamera()
 	{
-		// Big level 8 is the last one; reaching it reloads the start scene instead of resetting.
+		// functionalWinAndLose equal to 1 means the level is advanced; any other value replays
+		// the same big level. It is set to -1 afterwards so one win is counted only once.
+		if(functionalWinAndLose == 1)
+		{
+			gameManager.gamemanager.bigLevelNumber ++;
+		}
+		// There is no big level 8: winning big level 7 reloads the start scene instead of resetting.
 		if(gameManager.gamemanager.bigLevelNumber != 8)
 		{
-			// functionalWinAndLose equal to 1 means the level is advanced; any other value replays
-			// the same big level. It is set to -1 afterwards so one win is counted only once.
-			if(functionalWinAndLose == 1)
-		{
-				gameManager.gamemanager.bigLevelNumber ++;
-			}
 			functionalWinAndLose = -1;
 			
 			gameManager.gamemanager.littleLevelNumber = 0;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum endlessAiAttack { aiAttack1, aiAttack2 }
+
 public class endlessAiBehaviour : MonoBehaviour {
 
     public endlessAiAttack endlessaiAttack;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum endlessAimoveState { aimoveStateTwo }
+
 public class endlessAiMove : MonoBehaviour {
 
     public endlessAimoveState endlessaimoveState;

@@ -356,10 +356,10 @@ public class endlessPlayerManager : MonoBehaviour
 		
 		public void playEmptyBlood ()
 		{
-				// Runs every frame; it also sets gameOver, which stops the timer-based end in
-				// endlessGameManager from firing.
-				if (life <= 0) {
-						int goldtemp = endlessPlayerManager.endlessplayerManager.gold;
+				// Runs every frame until it sets gameOver, which also stops the timer-based end in
+				// endlessGameManager from firing, so the run's gold is added to the save once.
+				if (life <= 0 && endlessGameManager.endlessgameManager.endlessgameState != endlessGameState.gameOver) {
+						int goldtemp = PlayerPrefs.GetInt ("gold") + endlessPlayerManager.endlessplayerManager.gold;
 						PlayerPrefs.SetInt ("gold", goldtemp);
 
 						life = 0;

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 
+public enum enemyCurveCreateState { Refresh, Reset }
+
 /// <summary>
 /// Spawns enemy waves and bosses for the current small level and clears them; the single instance
 /// is published through the static field in Start.

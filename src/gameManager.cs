@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum gameState { gameReady, gameLevelChange, sniperModeClose, sniperModeOpen, gamecameramove, gamePause, gameOver }
+
 /// <summary>
 /// Runs the level flow: it loads the saved settings, initialises the other managers in order, and
 /// ends the level on a win or when time runs out.
