@@ -15,7 +15,7 @@ public static class Program
 	public static void Main()
 	{
 		Load("startgame");
-		Frame();
+		Engine.Frame(Step);
 		string line;
 		while (!Application.quit && (line = Console.ReadLine()) != null)
 		{
@@ -33,10 +33,15 @@ public static class Program
 		else Console.WriteLine("scene " + name + " is not built");
 	}
 
+	/// <summary>Runs a frame; a level loaded at its end is built and runs its first frame.</summary>
 	public static void Frame()
 	{
 		Engine.Frame(Step);
-		if (Application.pendingLevel != null) Load(Application.pendingLevel);
+		while (Application.pendingLevel != null)
+		{
+			Load(Application.pendingLevel);
+			Engine.Frame(Step);
+		}
 	}
 
 	static void Frames(int n) { for (int i = 0; i < n && !Application.quit; i++) Frame(); }

@@ -101,16 +101,16 @@ public static class Scenes
 		man1 = Obj("man1", root);
 		Animation anim = Add<Animation>(man1);
 		foreach (var c in clips) anim.AddClip(c.Value, c.Key);
-		GameObject shen = Obj("shen", Obj("b4", Obj("b3", Obj("b2", man1))), 0, 1, 0);
-		Add<SphereCollider>(shen).radius = 0.45f;
-		Add<SphereCollider>(Obj("tou", Obj("b7", Obj("b6", shen, 0, 0.4f)), 0, 0.3f)).radius = 0.25f;
-		marker = Obj("AIcursor", root, 0, 2.5f);
+		GameObject shen = Obj("shen", Obj("b4", Obj("b3", Obj("b2", man1))), 0, 3, 0);
+		Add<SphereCollider>(shen).radius = 1.3f;
+		Add<SphereCollider>(Obj("tou", Obj("b7", Obj("b6", shen, 0, 1.2f)), 0, 0.9f)).radius = 0.75f;
+		marker = Obj("AIcursor", root, 0, 7);
 		return root;
 	}
 
 	static GameObject Muzzles(GameObject man1, out GameObject[] weizhi)
 	{
-		weizhi = new[] { Obj("muzzle0", man1, 0.2f, 1.3f, 0.8f), Obj("muzzle1", man1, 0.2f, 1.3f, 0.6f) };
+		weizhi = new[] { Obj("muzzle0", man1, 0.6f, 4, 2.4f), Obj("muzzle1", man1, 0.6f, 4, 1.8f) };
 		return man1;
 	}
 

@@ -72,8 +72,19 @@ namespace UnityEngine
 
 		static void Call(MonoBehaviour b, string method)
 		{
-			MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo m = Method(b.GetType(), method);
 			if (m != null) Call(b, () => m.Invoke(b, null));
+		}
+
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+		/// <summary>A script's method of that name taking nothing, declared on its class or a base class, or null.</summary>
+		internal static MethodInfo Method(Type type, string name)
+		{
+			if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			for (Type t = type; t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			return methods[(type, name)] = found;
 		}
 
 		/// <summary>A script's exception is printed and the frame goes on, as in Unity.</summary>

@@ -151,7 +151,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
 			{
-				MethodInfo m = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				MethodInfo m = Engine.Method(b.GetType(), methodName);
 				if (m == null) continue;
 				received = true;
 				Engine.Call(b, () => m.Invoke(b, null));
@@ -176,7 +176,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo m = Engine.Method(GetType(), methodName);
 			Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
 		}
 	}
