@@ -50,10 +50,10 @@ public abstract class GameTest
 		Frames(2);
 	}
 
-	/// <summary>A better gun than the starting one, for long fights: high damage, fast fire and reload, a full clip.</summary>
+	/// <summary>The starting gun at its best, for long fights: high damage, fast fire and reload, a full clip.</summary>
 	protected static void StrongGun()
 	{
-		foreach (int stat in new[] { 0, 1, 2, 3 }) PlayerPrefs.SetInt("gunProperty0" + stat, new[] { 20, 10, 10, 8 }[stat]);
+		foreach (int stat in new[] { 0, 1, 2, 3 }) PlayerPrefs.SetInt("gunProperty0" + stat, 8);
 	}
 
 	protected static GameObject[] Enemies()
@@ -82,13 +82,12 @@ public abstract class GameTest
 	/// <summary>Shoots every enemy that comes until that many are dead.</summary>
 	protected static void Kill(int count)
 	{
-		for (int i = 0; i < 6000 && count > 0; i++)
+		for (int i = 0; i < 600 && count > 0; i++)
 		{
-			GameObject e = Enemies().FirstOrDefault();
-			if (e == null) { Program.Frame(); continue; }
-			Shoot(e);
-			if (Enemies().Contains(e)) continue;
-			count--;
+			GameObject[] living = Enemies();
+			if (living.Length == 0) { Program.Frame(); continue; }
+			Shoot(living[0]);
+			count -= living.Except(Enemies()).Count();
 		}
 		Assert.Equal(0, count);
 	}
