@@ -104,6 +104,9 @@ public class gameManager : MonoBehaviour {
 					if (gamemanager.bigLevelNumber+1!=8) {
 						PlayerPrefs.SetInt("Level"+(gamemanager.bigLevelNumber+1),1);
 					}
+					// The boss count is shared by both bosses, so a win resets it too, or big level 7
+					// would get no boss after big level 3 was won.
+					enemyManager.enemymanager.chongzhiBoss();
 					gamestate=gameState.gameOver;
 				}
 				bufferTimePass=0;

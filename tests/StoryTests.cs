@@ -188,26 +188,40 @@ public class StoryTests : GameTest
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 
-	[Fact]
-	public void BossComesWithTheLastWaveOfBigLevelSevenAndNextThenEndsTheStory()
+	/// <summary>Plays the small levels of a big level up to its boss, which it returns.</summary>
+	static GameObject ToTheBoss()
 	{
-		StrongGun();
-		Battle("scene1", 7, Harmless);
 		Kill(6);
 		Frames(260);
 		Kill(3);
 		Frames(260);
-		GameObject boss = Enemies().Single(e => e.GetComponent<aiProperty>().bossbiaozhi == 1);
-		Assert.Equal(GameObject.Find("bossRoute1"), boss.GetComponent<aiMove>().moveParent);
+		return Enemies().Single(e => e.GetComponent<aiProperty>().bossbiaozhi == 1);
+	}
+
+	[Fact]
+	public void BossesComeWithTheLastWavesOfBigLevelsThreeAndSevenAndNextThenEndsTheStory()
+	{
+		StrongGun();
+		Battle("scene1", 3, Harmless);
+		GameObject boss = ToTheBoss();
+		Assert.Equal(GameObject.Find("bossRoute0"), boss.GetComponent<aiMove>().moveParent);
 		Frames(60);
 		Assert.Equal(3, boss.GetComponent<aiMove>().aimoveStateOneAction);
-		Assert.Equal("bosssheji", boss.GetComponent<aiMove>().strMotion);
+		Assert.Equal("zhanlisheji", boss.GetComponent<aiMove>().strMotion);
 		Frames(150);
 		Assert.Contains(boss.GetComponent<aiMove>().curveAimoveStateThreeInt, new[] { 4, 5 });
 		int gold = playerManager.playermanager.gold;
 		Shoot(boss);
 		Assert.Equal(gold + 200, playerManager.playermanager.gold);
 		Kill(3);
+		Frames(61);
+		Run("press UIManager winAndLoseFunctional");
+		Assert.Equal(4, gameManager.gamemanager.bigLevelNumber);
+		gameManager.gamemanager.bigLevelNumber = 6;
+		cameraMove.cameramove.functionalWinAndLose = 1;
+		Run("press UIManager winAndLoseFunctional", "frames 2");
+		Assert.Equal("bosssheji", ToTheBoss().GetComponent<aiMove>().bossAction);
+		Kill(4);
 		Frames(61);
 		Assert.Contains("label next: NEXT", Run("show"));
 		Assert.Contains("scene startgame", Run("press UIManager winAndLoseFunctional", "show"));
@@ -219,18 +233,10 @@ public class StoryTests : GameTest
 	{
 		StrongGun();
 		Battle("scene1", 3, Harmless);
-		Kill(6);
-		Frames(260);
-		Kill(3);
-		Frames(260);
-		Assert.Single(Enemies(), e => e.GetComponent<aiProperty>().bossbiaozhi == 1);
+		ToTheBoss();
 		playerManager.playermanager.blood = 0;
 		Run("frames 1", "press UIManager winAndLoseFunctional");
-		Kill(6);
-		Frames(260);
-		Kill(3);
-		Frames(260);
-		Assert.Equal("zhanlisheji", Enemies().Single(e => e.GetComponent<aiProperty>().bossbiaozhi == 1).GetComponent<aiMove>().bossAction);
+		Assert.Equal("zhanlisheji", ToTheBoss().GetComponent<aiMove>().bossAction);
 	}
 
 	[Fact]
@@ -322,6 +328,16 @@ public class StoryTests : GameTest
 		dongzuoManager.dongzuomanager.AIplay(e, "zou");
 		Assert.Equal(0, a.time);
 		dongzuoManager.dongzuomanager.AIstop(e, "zou");
+		Assert.Null(a.playing);
+		Battle("wujin");
+		e = Enemies()[0];
+		a = e.transform.FindChild("man1").GetComponent<Animation>();
+		e.GetComponent<endlessAiMove>().aimoveStateOneAction = -2;
+		endlessMotionManager.endlessmotionManager.AIplay(e, "pao");
+		Frames(10);
+		endlessMotionManager.endlessmotionManager.AIplay(e, "pao");
+		Assert.Equal(0, a.time);
+		endlessMotionManager.endlessmotionManager.AIstop(e, "pao");
 		Assert.Null(a.playing);
 	}
 }
