@@ -252,9 +252,7 @@ public static class Scenes
 		uim.uiTime = Label("timeLeft", result);
 		uim.uiHeadshot = Label("headshots", result);
 		uim.uigold = Label("gold", result);
-		GameObject popup = Obj("headshot", prefabs);
-		Add<uiHeadshot>(popup);
-		uim.HeadshotObj = popup;
+		uim.HeadshotObj = Add<uiHeadshot>("headshot", prefabs).gameObject;
 
 		yinxiaoManager sounds = Add<yinxiaoManager>(Obj("yinxiaoManager"));
 		sounds.shengyin = Sources(sounds.gameObject, "shot", "reload", "music", "headshot", "scope", "pause");
@@ -332,9 +330,7 @@ public static class Scenes
 		uim.uitime = Label("timeLeft", result);
 		uim.uiheadshot = Label("kills", result);
 		uim.uigold = Label("gold", result);
-		GameObject popup = Obj("headshot", prefabs);
-		Add<uiHeadshot>(popup);
-		uim.HeadshotObj = popup;
+		uim.HeadshotObj = Add<uiHeadshot>("headshot", prefabs).gameObject;
 
 		endlessMusicManager music = Add<endlessMusicManager>(Obj("musicManager"));
 		music.shengyin = Sources(music.gameObject, "music", "scope", "gun", "reload", "headshot", "pause");

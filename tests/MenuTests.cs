@@ -42,6 +42,9 @@ public class MenuTests : GameTest
 		Run("press kaishi storyMode");
 		Assert.All(Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()), s => Assert.Equal(0, s.volume));
 		Assert.All(Engine.objects.SelectMany(o => o.components.OfType<UIPlaySound>()), s => Assert.Equal(0, s.volume));
+		Battle("scene1");
+		Assert.All(Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()), s => Assert.Equal(0, s.volume));
+		Assert.All(yinxiaoManager.yinxiaomanager.uips, s => Assert.Equal(0, s.volume));
 		Program.Load("startgame");
 		Assert.Contains("shown guanyin", Run("press kaishi kaiyin", "show"));
 		Run("press kaishi endlessMode");
