@@ -2,7 +2,7 @@
 // call prints one line, "ad: METHOD ARGUMENT", saying what would have been shown.
 using System;
 
-public enum NativeGravity { TOP, BOTTOM }
+public enum NativeGravity { BOTTOM }
 
 public class Adunion4Unity
 {

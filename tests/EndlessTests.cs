@@ -106,9 +106,9 @@ public class EndlessTests : GameTest
 	public void EnemiesHitAfterTheirGraceShakingTheViewAndFlashing()
 	{
 		Battle("wujin", 0, () => Prefab(e => e.GetComponent<endlessAiBehaviour>().attackProbability = 1));
-		bool flashed = false;
-		for (int i = 0; i < 60; i++) { Frames(1); flashed |= GameObject.Find("qiangguang(Clone)") != null; }
-		Assert.True(flashed);
+		GameObject flash = null;
+		for (int i = 0; i < 60; i++) { Frames(1); flash = flash ?? GameObject.Find("qiangguang(Clone)"); }
+		Assert.NotNull(flash);
 		Assert.Equal(100, Player.life);
 		Frames(50);
 		Assert.Equal(70, Player.life);
@@ -116,6 +116,7 @@ public class EndlessTests : GameTest
 		string hud = Run("show");
 		Assert.Contains("label life: 70", hud);
 		Assert.Contains("sprite lifeBar: 0.7", hud);
+		Assert.DoesNotContain(flash, Engine.objects);
 	}
 
 	[Fact]

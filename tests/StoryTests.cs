@@ -87,7 +87,8 @@ public class StoryTests : GameTest
 		GameObject first = Enemies()[0];
 		Shoot(first, "shen");
 		Assert.Equal(20, first.GetComponent<aiProperty>().aiBlood);
-		Assert.NotNull(GameObject.Find("penxue(Clone)"));
+		GameObject blood = GameObject.Find("penxue(Clone)");
+		Assert.NotNull(blood);
 		float clock = Engine.time, used = gameManager.gamemanager.timeAlgorithmNamber;
 		Shoot(first);
 		Assert.Equal(1, playerManager.playermanager.headshotNumber);
@@ -98,6 +99,7 @@ public class StoryTests : GameTest
 		Assert.Contains("label kills: 1", Run("show"));
 		Frames(80);
 		Assert.DoesNotContain(first, Engine.objects);
+		Assert.DoesNotContain(blood, Engine.objects);
 		Run("tap 400 470", "tap 700 50");
 		Assert.NotNull(GameObject.Find("danheng"));
 		Frames(95);
@@ -145,9 +147,9 @@ public class StoryTests : GameTest
 	public void EnemiesHitAfterTheirGraceShakingTheViewAndFlashingTheirMuzzles()
 	{
 		Battle("scene1", 0, () => Level(0, 0).randomHitProbability = 1);
-		bool flashed = false;
-		for (int i = 0; i < 80; i++) { Frames(1); flashed |= GameObject.Find("qiangguang(Clone)") != null; }
-		Assert.True(flashed);
+		GameObject flash = null;
+		for (int i = 0; i < 80; i++) { Frames(1); flash = flash ?? GameObject.Find("qiangguang(Clone)"); }
+		Assert.NotNull(flash);
 		Assert.Equal(100, playerManager.playermanager.blood);
 		Frames(60);
 		Assert.Equal(70, playerManager.playermanager.blood);
@@ -155,8 +157,7 @@ public class StoryTests : GameTest
 		Assert.NotEqual(0, cameraManager.cameramanager.mianCamera.rect.x);
 		Assert.Contains("label blood: 70", Run("show"));
 		Assert.Contains("sprite bloodBar: 0.7", Run("show"));
-		Frames(6);
-		Assert.Null(GameObject.Find("qiangguang(Clone)"));
+		Assert.DoesNotContain(flash, Engine.objects);
 	}
 
 	[Fact]

@@ -119,7 +119,7 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj, float t)
 		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+			GameObject go = obj as GameObject;
 			if (go == null || go.destroyed) return;
 			float at = time + t;
 			if (!doomed.TryGetValue(go, out float was) || at < was) doomed[go] = at;
@@ -147,9 +147,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		/// <summary>Waits that many seconds of game time.</summary>
@@ -191,7 +189,7 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name, false);
+			var go = new GameObject(source.name);
 			go.activeSelf = source.activeSelf;
 			map[source] = go;
 			map[source.transform] = go.transform;
@@ -86,9 +86,7 @@ namespace UnityEngine
 		public override string name { get; set; }
 
 		/// <summary>A new object enters the loaded scene as a root.</summary>
-		public GameObject(string name) : this(name, true) { }
-
-		internal GameObject(string name, bool awake)
+		public GameObject(string name)
 		{
 			this.name = name;
 			Engine.objects.Add(this);
@@ -190,7 +188,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public int childCount { get { return children.Count; } }
-		internal Transform GetChild(int i) { return children[i]; }
 
 		/// <summary>A direct child of that name, or null.</summary>
 		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }
