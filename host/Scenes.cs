@@ -273,7 +273,7 @@ public static class Scenes
 	static void Wujin()
 	{
 		// The player looks down the -z axis from (0, 15, 0); the enemies' points lie 40 units away.
-		GameObject kandian = Obj("kandian");
+		Obj("kandian");
 		Camera[] cams = Cameras();
 		cams[0].transform.position = new Vector3(0, 15, 0);
 		cams[0].transform.rotation = Quaternion.Euler(20, 180, 0);

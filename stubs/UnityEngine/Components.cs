@@ -45,9 +45,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component { }
-
-	public class SphereCollider : Collider
+	public class SphereCollider : Component
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
