@@ -19,6 +19,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		internal static readonly List<Animation> animations = new List<Animation>();
 		internal static readonly List<string> errors = new List<string>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<GameObject, float> doomed = new Dictionary<GameObject, float>();
@@ -40,7 +41,7 @@ namespace UnityEngine
 				if (!Live(c.owner) || (c.wait -= Time.deltaTime) > 0) continue;
 				Step(c);
 			}
-			foreach (Animation a in objects.ToList().SelectMany(o => o.components.OfType<Animation>()).ToList())
+			foreach (Animation a in animations.ToList())
 				if (a.gameObject.activeInHierarchy) a.Advance(Time.deltaTime);
 			foreach (var pair in doomed.Where(p => p.Value <= time).ToList()) Remove(pair.Key);
 			Input.NextFrame();
@@ -52,7 +53,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			foreach (GameObject o in objects.ToList()) o.destroyed = true;
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); doomed.Clear();
+			objects.Clear(); behaviours.Clear(); animations.Clear(); coroutines.Clear(); doomed.Clear();
 			Application.pendingLevel = null;
 		}
 
@@ -134,7 +135,7 @@ namespace UnityEngine
 			{
 				o.destroyed = true;
 				objects.Remove(o);
-				foreach (Component c in o.components) if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c);
+				foreach (Component c in o.components) { behaviours.Remove(c as MonoBehaviour); animations.Remove(c as Animation); }
 				coroutines.RemoveAll(k => k.owner.gameObject == o);
 			}
 		}

@@ -99,6 +99,7 @@ namespace UnityEngine
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null) Engine.behaviours.Add(b);
+			if (c is Animation) Engine.animations.Add((Animation)c);
 			if (awake && activeInHierarchy) Engine.Awake(c);
 			return c;
 		}
