@@ -22,11 +22,11 @@ public class endlessMusicManager : MonoBehaviour
 
 		void Update ()
 		{
-				// The background music is muted only on game over and level switch; in every other
-				// state its volume is forced to 1, which overrides the 0 set by shengyinkaiguan.
+				// The background music is muted on game over and level switch; in every other state it
+				// plays at volume 1 while the sound setting is on, and stays as shengyinkaiguan set it.
 				if (endlessGameManager.endlessgameManager.endlessgameState == endlessGameState.gameOver || endlessGameManager.endlessgameManager.endlessgameState == endlessGameState.gameSwitchNextLevel) {
 						shengyin [0].GetComponent<AudioSource> ().volume = 0;
-				} else {
+				} else if (PlayerPrefs.GetInt ("sound") == 0) {
 						shengyin [0].GetComponent<AudioSource> ().volume = 1;
 				}
 		}

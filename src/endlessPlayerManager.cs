@@ -344,12 +344,12 @@ public class endlessPlayerManager : MonoBehaviour
 										
 								}
 			
-						// Unlike shoot, this spends a round only when the ray hits something.
+				}
+						// As in shoot, a round is spent whether or not the ray hits.
 						zidanCurve--;
 			
 						shejikaiguan = 1;
 			
-				}
 		}
 		
 

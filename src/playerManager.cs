@@ -281,7 +281,7 @@ public class playerManager : MonoBehaviour {
 	public void shejisuanfa(){  //安卓专用
 
 		RaycastHit hit;//定义本地变量
-			// Unlike shoot, a round is spent here only when the ray hits something.
+			// As in shoot, the round is spent even when the ray hits nothing.
 			if (Physics.Raycast (secondaryC.transform.position, secondaryC.transform.TransformDirection (Vector3.forward) * 2000, out hit)) {//第一个参数是射出点，第二个参数是射线方向和长度，第三个是返回射线相交物体
 				//射击的地方音效
 				yinxiaoManager.yinxiaomanager.shengyin [0].GetComponent<AudioSource> ().Play ();
@@ -314,9 +314,9 @@ public class playerManager : MonoBehaviour {
 					
 					
 				}
-				zidanCurve--; //子弹减1
-				shejikaiguan=1;//射击后归1
 			} 
+			zidanCurve--; //子弹减1
+			shejikaiguan=1;//射击后归1
 
 	}
 	/// <summary>

@@ -48,12 +48,11 @@ public class xuanlevel : MonoBehaviour {
 				oldLocalm.x = Input.GetTouch (0).position.x;
 				oldLocalm.y = Input.GetTouch (0).position.y;
 				teachedm = true;
-			}else if(Input.GetTouch(0).phase==TouchPhase.Ended){
+			}else if(Input.GetTouch(0).phase==TouchPhase.Ended||Input.GetTouch(0).phase==TouchPhase.Canceled){
 				teachedm=false;
 			}
 		}
-		// GetTouch(0) is read while teachedm is set. If the finger lifts without an Ended phase
-		// being seen, and touchCount is 0, this throws.
+		// GetTouch(0) is read while teachedm is set; a touch that ends or is canceled clears it.
 		if(teachedm){
 			//	右侧滑动切屏
 			if (Input.GetTouch (0).position.x - oldLocalm.x > 100) {

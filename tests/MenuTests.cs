@@ -45,6 +45,8 @@ public class MenuTests : GameTest
 		Battle("scene1");
 		Assert.All(Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()), s => Assert.Equal(0, s.volume));
 		Assert.All(yinxiaoManager.yinxiaomanager.uips, s => Assert.Equal(0, s.volume));
+		Battle("wujin");
+		Assert.All(Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()), s => Assert.Equal(0, s.volume));
 		Program.Load("startgame");
 		Assert.Contains("shown guanyin", Run("press kaishi kaiyin", "show"));
 		Run("press kaishi endlessMode");
@@ -96,6 +98,11 @@ public class MenuTests : GameTest
 		for (int i = 0; i < 7; i++) Run("press xuanlevel ceshiyou");
 		Assert.Equal(7, picker.levelId);
 		Assert.Equal(12, picker.AudioSourceObj[1].plays);
+		Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(400, 200) });
+		Program.Frame();
+		Input.touches.Add(new Touch { phase = TouchPhase.Canceled, position = new Vector2(400, 200) });
+		Frames(2);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

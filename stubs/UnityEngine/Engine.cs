@@ -190,7 +190,7 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
 	}
 
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
