@@ -345,10 +345,10 @@ public class endlessPlayerManager : MonoBehaviour
 								}
 			
 				}
-						// As in shoot, a round is spent whether or not the ray hits.
-						zidanCurve--;
+				// As in shoot, a round is spent whether or not the ray hits.
+				zidanCurve--;
 			
-						shejikaiguan = 1;
+				shejikaiguan = 1;
 			
 		}
 		
