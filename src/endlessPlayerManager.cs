@@ -299,7 +299,7 @@ public class endlessPlayerManager : MonoBehaviour
 								obj.GetComponent<endlessAiProperty> ().zuodong1 = hitPoint;
 						}
 			
-						GameObject penxue = Instantiate (endlessEffectsManager.endlesseffectsManager.penxue, tr.point, Quaternion.identity)as GameObject;
+						Instantiate (endlessEffectsManager.endlesseffectsManager.penxue, tr.point, Quaternion.identity);
 			
 			
 			

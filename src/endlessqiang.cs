@@ -16,13 +16,13 @@ public class endlessqiang : MonoBehaviour
 
 		public void qiangguang ()
 		{
-				GameObject qiangguangObj = Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [0].transform.position, Quaternion.identity)as GameObject;
+				Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [0].transform.position, Quaternion.identity);
 		}
 
 		public void xiaobing ()
 		{
 				// Uses the muzzle flash prefab at the second position in weizhi.
-				GameObject xianobingObj = Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [1].transform.position, Quaternion.identity)as GameObject;
+				Instantiate (endlessEffectsManager.endlesseffectsManager.qiangguang, weizhi [1].transform.position, Quaternion.identity);
 
 		}
 	

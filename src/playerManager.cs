@@ -266,7 +266,7 @@ public class playerManager : MonoBehaviour {
 
 
 					//判定后产生打在对象上的子弹效果
-					GameObject caihong= Instantiate(EffectsManager.effectsManager.penxue,tr.point,Quaternion.identity) as GameObject;
+					Instantiate(EffectsManager.effectsManager.penxue,tr.point,Quaternion.identity);
 					
 				}
 			

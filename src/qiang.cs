@@ -17,11 +17,11 @@ public class qiang : MonoBehaviour {
 
 	public void qiangguang(){
 		// Needs weizhi to hold at least 2 positions; index 1 is used by xiaobing.
-		GameObject qiang= Instantiate (EffectsManager.effectsManager.qiangguang, weizhi[0].transform.position, Quaternion.identity) as GameObject;
+		Instantiate (EffectsManager.effectsManager.qiangguang, weizhi[0].transform.position, Quaternion.identity);
 
 	}
 	public void xiaobing(){
-		GameObject qiang= Instantiate (EffectsManager.effectsManager.qiangguang, weizhi[1].transform.position, Quaternion.identity) as GameObject;
+		Instantiate (EffectsManager.effectsManager.qiangguang, weizhi[1].transform.position, Quaternion.identity);
 
 	}
 }
