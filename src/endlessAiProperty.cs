@@ -71,7 +71,7 @@ public class endlessAiProperty : MonoBehaviour {
             siwangTime += Time.deltaTime;
             // The object is destroyed one second after the death clip's length; the clip is
             // zuodong1, not the one passed in to jisuanAiBloodDelete.
-            if (siwangTime > siwangwuti.transform.FindChild("man1").GetComponent<Animation>().animation[zuodong1].clip.length + 1)
+            if (siwangTime > siwangwuti.transform.FindChild("man1").GetComponent<Animation>()[zuodong1].clip.length + 1)
             {
                 Destroy(siwangwuti);
             }

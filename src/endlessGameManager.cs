@@ -105,11 +105,11 @@ public class endlessGameManager : MonoBehaviour
 
 				case endlessGameState.gameLevelChange:
 						
-						endlessCameraManagerObj.GetComponent<endlessCameraManager> ().mianCamera.gameObject.SetActive (true);
+						endlessCameraManagerObj.mianCamera.gameObject.SetActive (true);
 						
-						endlessCameraManagerObj.GetComponent<endlessCameraManager> ().secondaryCamera.gameObject.SetActive (false);
+						endlessCameraManagerObj.secondaryCamera.gameObject.SetActive (false);
 						
-						endlessCameraManagerObj.GetComponent<endlessCameraManager> ().heiping.gameObject.SetActive (false);
+						endlessCameraManagerObj.heiping.gameObject.SetActive (false);
 						
 						endlessgameState = endlessGameState.sniperModeClose;
 						

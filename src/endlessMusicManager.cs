@@ -37,7 +37,7 @@ public class endlessMusicManager : MonoBehaviour
 		public void qiangsheng ()
 		{
 				// The gunId pref indexes AudioClipObj directly, so it must lie within the array.
-				shengyin [2].GetComponent<AudioSource> ().audio.clip = AudioClipObj [PlayerPrefs.GetInt ("gunId")];
+				shengyin [2].GetComponent<AudioSource> ().clip = AudioClipObj [PlayerPrefs.GetInt ("gunId")];
 		}
 
 
@@ -72,7 +72,7 @@ public class endlessMusicManager : MonoBehaviour
 		/// </summary>
 		public void kaijing ()
 		{
-				shengyin [1].GetComponent<AudioSource> ().audio.Play ();
+				shengyin [1].GetComponent<AudioSource> ().Play ();
 		}
 
 		/// <summary>
@@ -80,7 +80,7 @@ public class endlessMusicManager : MonoBehaviour
 		/// </summary>
 		public void anniuzanting ()
 		{
-				shengyin [5].GetComponent<AudioSource> ().audio.Play ();
+				shengyin [5].GetComponent<AudioSource> ().Play ();
 		}
 
 

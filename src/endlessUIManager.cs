@@ -95,7 +95,7 @@ public class endlessUIManager : MonoBehaviour
 
 		public void showHeadshot ()
 		{
-				GameObject headshotTemp = Instantiate (HeadshotObj.gameObject, zujijiemian.transform.position, Quaternion.identity)as GameObject;
+				GameObject headshotTemp = Instantiate (HeadshotObj, zujijiemian.transform.position, Quaternion.identity)as GameObject;
 
 				// Only the newest headshot popup is tracked. Older ones are dropped from the list
 				// without being destroyed.

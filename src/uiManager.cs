@@ -65,22 +65,22 @@ public class UIManager:MonoBehaviour{
 		uishowBlood.fillAmount=(playerManager.playermanager.blood*1f)/playerManager.playermanager.bloodMax;
 	}
 	public void showGameClearing(){				//游戏通关界面显示函数
-		zhujiemian.gameObject.SetActive(false);
-		zantingjiemian.gameObject.SetActive(false);
-		jisuanjiemian.gameObject.SetActive(true);
-		zujijiemian.gameObject.SetActive(false);
+		zhujiemian.SetActive(false);
+		zantingjiemian.SetActive(false);
+		jisuanjiemian.SetActive(true);
+		zujijiemian.SetActive(false);
 	}
 	public void hideGameClearing(){				//游戏通关界面隐藏函数
-		zhujiemian.gameObject.SetActive(true);
-		zantingjiemian.gameObject.SetActive(false);
-		jisuanjiemian.gameObject.SetActive(false);
-		zujijiemian.gameObject.SetActive(false);
+		zhujiemian.SetActive(true);
+		zantingjiemian.SetActive(false);
+		jisuanjiemian.SetActive(false);
+		zujijiemian.SetActive(false);
 	}
 	public void showGameSnipe(){					//显示瞄准界面
-		zhujiemian.gameObject.SetActive(false);
-		zantingjiemian.gameObject.SetActive(false);
-		jisuanjiemian.gameObject.SetActive(false);
-		zujijiemian.gameObject.SetActive(true);
+		zhujiemian.SetActive(false);
+		zantingjiemian.SetActive(false);
+		jisuanjiemian.SetActive(false);
+		zujijiemian.SetActive(true);
 	}
 
 
@@ -128,7 +128,7 @@ public class UIManager:MonoBehaviour{
 		uikillmin.text=(cameraPointManager.camerapointManager.lExtractCurveCameraPoint[gameManager.gamemanager.littleLevelNumber].GetComponent<levelEnemyNumber>().passEnemyNumber-gameManager.gamemanager.curveLevelPassNumber)+string.Empty;
 	}
 	public void showHeadshot(){									//显示爆头	
-		GameObject headshotuiObj=(GameObject)Instantiate(HeadshotObj.gameObject,zujijiemian.transform.position,Quaternion.identity);
+		GameObject headshotuiObj=(GameObject)Instantiate(HeadshotObj,zujijiemian.transform.position,Quaternion.identity);
 		// The list is cleared but the earlier clone is not destroyed. That clone then relies on
 		// uiHeadshot to remove itself.
 		if(deleteHeadshotObj.Count>0){

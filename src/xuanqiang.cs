@@ -163,11 +163,11 @@ public class xuanqiang : MonoBehaviour {
 	public void uiifgun(){							// 测试当前枪是否含有，如果含有则显示装弹，否则显示购买类似
 		// Key absent reads as 0, so an unbought gun shows the buy button.
 		if(PlayerPrefs.GetInt("gun"+gunID)==0){
-			uiifGun[0].transform.gameObject.SetActive(true);
-			uiifGun[1].transform.gameObject.SetActive(false);
+			uiifGun[0].gameObject.SetActive(true);
+			uiifGun[1].gameObject.SetActive(false);
 		}else if(PlayerPrefs.GetInt("gun"+gunID)==1){
-			uiifGun[1].transform.gameObject.SetActive(true);
-			uiifGun[0].transform.gameObject.SetActive(false);
+			uiifGun[1].gameObject.SetActive(true);
+			uiifGun[0].gameObject.SetActive(false);
 		}
 	}
 	public void gunName(){							//枪的名字

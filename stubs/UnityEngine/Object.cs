@@ -82,7 +82,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		public bool activeSelf { get; internal set; } = true;
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		public override string name { get; set; }
 
 		/// <summary>A new object enters the loaded scene as a root.</summary>
@@ -165,8 +164,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
 
 	public class MonoBehaviour : Component
