@@ -506,12 +506,12 @@ public class aiMove : MonoBehaviour {
 					if(curveAimoveStateThreeInt==4)
 					{
 						//four points to two points
-						int aaa=Random.Range(4,6);
-						if(aaa==4)
+						int pick=Random.Range(4,6);
+						if(pick==4)
 						{
 							curveAimoveStateThreeInt=3;
 						}
-						else if(aaa==5)
+						else if(pick==5)
 						{
 							curveAimoveStateThreeInt=5;
 						}
@@ -519,12 +519,12 @@ public class aiMove : MonoBehaviour {
 					else if(curveAimoveStateThreeInt==5)
 					{
 						//point five three-point four
-						int bbb=Random.Range(3,5);
-						if(bbb==3)
+						int pick=Random.Range(3,5);
+						if(pick==3)
 						{
 							curveAimoveStateThreeInt=3;
 						}
-						else if(bbb==4)
+						else if(pick==4)
 						{
 							curveAimoveStateThreeInt=4;
 						}
@@ -532,12 +532,12 @@ public class aiMove : MonoBehaviour {
 					else if(curveAimoveStateThreeInt==3)
 					{
 						//three points point four point five
-						int ccc=Random.Range(4,6);
-						if(ccc==4)
+						int pick=Random.Range(4,6);
+						if(pick==4)
 						{
 							curveAimoveStateThreeInt=4;
 						}
-						else if(ccc==5)
+						else if(pick==5)
 						{
 							curveAimoveStateThreeInt=5;
 						}

@@ -160,12 +160,12 @@ public class cameraManager : MonoBehaviour {
 						// strip changes zoom by 0.1 each frame it holds, clamped to
 						// 0..jiazaijiaoju. Dragging down lowers jijuzhi, which widens the field of
 						// view.
-						Vector3 	wokaile=Input.GetTouch(0).position;
+						Vector3 	movedPosition=Input.GetTouch(0).position;
 						//developed region referred to only have to start from the open gap zone, but also consider the shooting state on code
 						if(androidInt==2)//the android coordinates dropped sites moving down 20 pixel far-sightedness
 						{
 							//the first hour when mobile down until it reaches to the pixel far-sighted decreased
-							if(androidBeganDownV.y-wokaile.y >20)
+							if(androidBeganDownV.y-movedPosition.y >20)
 							{
 								//the cameraview Angle becomes smaller
 								jijuzhi-=0.1f;
@@ -175,7 +175,7 @@ public class cameraManager : MonoBehaviour {
 								}
 							}
 							//when from the bottom up for the first hour onto the mobile phone coordinates dropped 20 pixels points far-sighted augment
-							if(androidBeganDownV.y-wokaile.y<-20)
+							if(androidBeganDownV.y-movedPosition.y<-20)
 							{
 								//took place and the camera becomes Angle is in increasing order
 								jijuzhi+=0.1f;
@@ -194,12 +194,12 @@ public class cameraManager : MonoBehaviour {
 					if(Input.GetTouch(0).phase==TouchPhase.Ended)
 					{
 						//take place at the first hour to support the code for a new coordinates
-						Vector3 hoppelOkLight=Input.GetTouch(0).position;
+						Vector3 endedPosition=Input.GetTouch(0).position;
 						//when for the first hour to a bullet in a hour normal region developed district cluster with no signs of shifting for ebay if you want to open the code
 						if(androidInt==0)
 						{
 							//when the distance for the first hour of action is 0, open gun mode away to the bullet
-							if(Vector3.Distance (hoppelOkLight,androidBeganDownV)==0)
+							if(Vector3.Distance (endedPosition,androidBeganDownV)==0)
 							{
 								//shot the sound off
 								yinxiaoManager.yinxiaomanager.kaijing();

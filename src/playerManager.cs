@@ -198,9 +198,9 @@ public class playerManager : MonoBehaviour {
 					//击伤效果
 				} else {
 
-						GameObject zhadan= Instantiate (EffectsManager.effectsManager.danHeng, hit.point, Quaternion.identity) as GameObject;
-						zhadan.name="danheng";
-						zhadan.transform.rotation=Quaternion.FromToRotation(Vector3.forward,hit.normal);//判断空气的法线向量
+						GameObject danHeng= Instantiate (EffectsManager.effectsManager.danHeng, hit.point, Quaternion.identity) as GameObject;
+						danHeng.name="danheng";
+						danHeng.transform.rotation=Quaternion.FromToRotation(Vector3.forward,hit.normal);//判断空气的法线向量
 
 					
 				}
@@ -308,9 +308,9 @@ public class playerManager : MonoBehaviour {
 					//击伤效果
 				} else {
 					
-					GameObject zhadan= Instantiate (EffectsManager.effectsManager.danHeng, hit.point, Quaternion.identity) as GameObject;
-					zhadan.name="danheng";
-					zhadan.transform.rotation=Quaternion.FromToRotation(Vector3.forward,hit.normal);//判断空气的法线向量
+					GameObject danHeng= Instantiate (EffectsManager.effectsManager.danHeng, hit.point, Quaternion.identity) as GameObject;
+					danHeng.name="danheng";
+					danHeng.transform.rotation=Quaternion.FromToRotation(Vector3.forward,hit.normal);//判断空气的法线向量
 					
 					
 				}
