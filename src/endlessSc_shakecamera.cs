@@ -68,8 +68,8 @@ public class endlessSc_shakecamera : MonoBehaviour
 								// to ±shakeDelta/2 of the viewport.
 								if (frameTime > 1.0 / fps) {
 										frameTime = 0f;
-										cam.rect = new Rect (shakeDelta * (-0.5f + Random.value * 1),
-							shakeDelta * (-0.5f + Random.value * 1), 1, 1);
+										cam.rect = new Rect (shakeDelta * (-0.5f + Random.value),
+							shakeDelta * (-0.5f + Random.value), 1, 1);
 								}
 						}
 				}
@@ -90,8 +90,8 @@ public class endlessSc_shakecamera : MonoBehaviour
 								frameTime += Time.deltaTime;
 								if (frameTime > 1.0 / fps) {
 										frameTime = 0f;
-										secondaryCam.rect = new Rect (shakeDelta * (-0.5f + Random.value * 1),
-							shakeDelta * (-0.5f + Random.value * 1), 1, 1);
+										secondaryCam.rect = new Rect (shakeDelta * (-0.5f + Random.value),
+							shakeDelta * (-0.5f + Random.value), 1, 1);
 								}
 						}
 				}

@@ -91,9 +91,9 @@ public class xuanqiang : MonoBehaviour {
 	}
 //	玩家购买血量的上限
 	public void bloodBuy(){
-		// 300 matches bloodMax. Each purchase adds 10, so from 290 one more buy reaches 300 and
-		// 295 would reach 305.
-		if (curveblood < 300) {							//最大上限为300
+		// Each purchase adds 10, so from 290 one more buy reaches bloodMax, 300, and 295 would
+		// reach 305.
+		if (curveblood < bloodMax) {							//最大上限为300
 			if(money>=bloodPrice){						//当玩家的钱大于血量价格的时候才可以购买
 				money-=bloodPrice;						//更新钱的信息
 				PlayerPrefs.SetInt("gold",money);
