@@ -131,7 +131,7 @@ namespace UnityEngine
 			doomed.Remove(go);
 			if (go.destroyed) return;
 			go.transform.SetParent(null);
-			foreach (GameObject o in go.GetComponentsInChildrenAll())
+			foreach (GameObject o in go.SelfAndDescendants())
 			{
 				o.destroyed = true;
 				objects.Remove(o);
@@ -140,11 +140,11 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<GameObject> GetComponentsInChildrenAll(this GameObject go)
+		static IEnumerable<GameObject> SelfAndDescendants(this GameObject go)
 		{
 			yield return go;
 			foreach (Transform c in go.transform.children.ToList())
-				foreach (GameObject o in c.gameObject.GetComponentsInChildrenAll()) yield return o;
+				foreach (GameObject o in c.gameObject.SelfAndDescendants()) yield return o;
 		}
 	}
 
