@@ -135,8 +135,7 @@ public class endlessGameManager : MonoBehaviour
 				// Saves gold, clears the enemies and fills the score screen before switching to
 				// gameOver, so all of this runs once.
 				if (levelFall <= 0) {
-						int goldtemp = PlayerPrefs.GetInt ("gold") + endlessPlayerManager.endlessplayerManager.gold;
-						PlayerPrefs.SetInt ("gold", goldtemp);
+						PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + endlessPlayerManager.endlessplayerManager.gold);
 
 						endlessEnemyManager.endlessenemyManager.deleteEnemy ();
 						endlessUIManager.endlessUiManager.showjiesuan ();

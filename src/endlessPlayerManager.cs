@@ -359,8 +359,7 @@ public class endlessPlayerManager : MonoBehaviour
 				// Runs every frame until it sets gameOver, which also stops the timer-based end in
 				// endlessGameManager from firing, so the run's gold is added to the save once.
 				if (life <= 0 && endlessGameManager.endlessgameManager.endlessgameState != endlessGameState.gameOver) {
-						int goldtemp = PlayerPrefs.GetInt ("gold") + endlessPlayerManager.endlessplayerManager.gold;
-						PlayerPrefs.SetInt ("gold", goldtemp);
+						PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + endlessPlayerManager.endlessplayerManager.gold);
 
 						life = 0;
 

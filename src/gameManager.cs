@@ -90,8 +90,7 @@ public class gameManager : MonoBehaviour {
 				if (littleLevelNumber!=2) {
 					cameraManagerObj.GetComponent<cameraMove>().cutCamera();
 				}else{
-					int goldB=PlayerPrefs.GetInt("gold")+playerManager.playermanager.gold;
-					PlayerPrefs.SetInt("gold",goldB);
+					PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold")+playerManager.playermanager.gold);
 					cameraMove.cameramove.functionalWinAndLose=1;
 					timeAlgorithmNamber=0; //计时器置0
 					enemyManager.enemymanager.deleteEnemy();
@@ -141,8 +140,7 @@ public class gameManager : MonoBehaviour {
 			// is counted as a loss.
 			levelFall=Mathf.FloorToInt(levelTimeMax-timeAlgorithmNamber);//向下去整数
 			if (levelFall<=0) {
-				int goldB=PlayerPrefs.GetInt("gold")+playerManager.playermanager.gold;
-				PlayerPrefs.SetInt("gold",goldB);
+				PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold")+playerManager.playermanager.gold);
 				cameraMove.cameramove.functionalWinAndLose=0;
 				timeAlgorithmNamber=0; //计时器置0
 				enemyManager.enemymanager.deleteEnemy();

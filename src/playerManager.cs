@@ -326,8 +326,7 @@ public class playerManager : MonoBehaviour {
 	public void playEmptyBlood(){
 		if (gameManager.gamemanager.gamestate!=gameState.gameOver) {
 			if (blood<=0) {
-				int goldB=PlayerPrefs.GetInt("gold")+gold;
-				PlayerPrefs.SetInt("gold",goldB);
+				PlayerPrefs.SetInt("gold",PlayerPrefs.GetInt("gold")+gold);
 				blood=0;
 				cameraMove.cameramove.functionalWinAndLose=0;
 				gameManager.gamemanager.timeAlgorithmNamber=0;
